@@ -64,6 +64,7 @@ namespace UnityEngine {
 			foreach (var m in g.comps) {
 				var n = (Component)m.MemberwiseClone();
 				n.gameObject = c;
+				n.started = false;
 				c.comps.Add(n);
 			}
 			scene.Add(c);
@@ -132,13 +133,13 @@ namespace UnityEngine {
 
 	public class Component : Object {
 		public GameObject gameObject;
+		internal bool started;
 		public Transform transform => gameObject.transform;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 	}
 
 	public class MonoBehaviour : Component {
 		internal static List<(float time, MonoBehaviour script, string name)> calls = new();
-		internal bool started;
 		public void Invoke(string name, float delay) => calls.Add((Time.time + delay, this, name));
 		internal void Call(string name, object value) {
 			var m = GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

@@ -1,0 +1,67 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static UnityEngine.Object;
+
+public class GameTests {
+	const string Start = "Lives: 3 | score 0 | paddle 0 wide 4 | balls 1 launched 0 | bricks 20 | upgrades 0";
+
+	public GameTests() {
+		Time.timeScale = 1f;
+		Application.build = Program.Load;
+		Application.LoadLevel(0);
+		Assert.Equal(Start, Program.Step(""));
+	}
+
+	static string Play(string line, int frames) => Enumerable.Repeat(line, frames).Select(Program.Step).ToArray().Last();
+
+	[Fact]
+	public void LevelStarts() {
+		var gm = GM.instance;
+		Assert.All(FindObjectsOfType<bricks>(), b => Assert.Same(gm.colors[b.BrickHealth], b.GetComponent<Renderer>().material));
+		Instantiate(gm.gameObject, new Vector3(), Quaternion.identity);
+		Program.Step("");
+		Assert.Same(gm, FindObjectOfType<GM>());
+		Assert.Single(FindObjectsOfType<GM>());
+	}
+
+	[Fact]
+	public void PaddleMovesAndStops() {
+		Assert.Contains("paddle -1 ", Program.Step("left"));
+		Assert.Contains("paddle -8 ", Play("left", 8));
+		Assert.Contains("paddle 8 ", Play("right", 17));
+		Assert.Equal(-9.5f, FindObjectOfType<Paddle>().transform.position.y);
+	}
+
+	[Fact]
+	public void FireLaunchesOnce() {
+		Assert.Contains("balls 1 launched 1", Play("fire", 2));
+		Assert.Equal(new Vector3(600, 600, 0), FindObjectOfType<Ball>().GetComponent<Rigidbody>().force);
+	}
+
+	[Fact]
+	public void BricksTakeHits() {
+		var second = FindObjectsOfType<bricks>()[1];
+		Assert.Contains("score 1 | paddle 0 wide 4 | balls 1 launched 0 | bricks 19", Play("hit", 2));
+		Assert.Equal(0, second.BrickHealth);
+		Assert.Same(GM.instance.colors[0], second.GetComponent<Renderer>().material);
+	}
+
+	[Fact]
+	public void WinningShowsNextLevelWhichReloads() {
+		Assert.EndsWith(" | you won | Score: 20 | next level", Play("hit", 39));
+		Assert.Equal(.25f, Time.timeScale);
+		Program.Step("next");
+		Assert.Equal(Start, Play("", 2));
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void UpgradeFallsAndGivesALife() {
+		var upgrade = Instantiate(GM.instance.upgrades[0], new Vector3(), Quaternion.identity);
+		Program.Step("");
+		Assert.Equal(-.1f, upgrade.transform.position.y);
+		Program.Step("catch");
+		Assert.Equal(4, GM.instance.lives);
+	}
+}
