@@ -3,10 +3,10 @@ using UnityEngine;
 public class DeadZone : MonoBehaviour {
 
 	/// <summary>
-	/// Only an entry matching GM.instance.Ball costs a life.
+	/// Only a collider whose object holds the Ball script costs a life.
 	/// </summary>
 	void OnTriggerEnter(Collider other) {
-		if (other == GM.instance.Ball) {
+		if (other.GetComponent<Ball>() != null) {
 				GM.instance.LoseLife(); Debug.Log ("it's working");
 				
 		}

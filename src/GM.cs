@@ -36,6 +36,7 @@ public class GM : MonoBehaviour {
 			Destroy(gameObject);
 		}
 		Setup();
+        Instantiate(bricksPrefab, transform.position, Quaternion.identity);
 		won = false; 
 		lost = false;
 		playAgain.active = false; 
@@ -46,7 +47,6 @@ public class GM : MonoBehaviour {
 		// The clone is kept so LoseLife can place particles at it and destroy it.
 		clonePaddle = Instantiate(paddle, transform.position, Quaternion.identity) as GameObject;
 		Instantiate(Ball, transform.position + Vector3.up * -7f, Quaternion.identity);
-        Instantiate(bricksPrefab, transform.position, Quaternion.identity);
 		Debug.Log ("Its Working steup");
 		
 		

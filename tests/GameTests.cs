@@ -47,13 +47,22 @@ public class GameTests {
 		Assert.Same(GM.instance.colors[0], second.GetComponent<Renderer>().material);
 	}
 
-	[Fact]
-	public void WinningShowsNextLevelWhichReloads() {
-		Assert.EndsWith(" | you won | Score: 20 | next level", Play("hit", 39));
+	[Theory]
+	[InlineData("hit", 39, " | you won | Score: 20 | next level", "next")]
+	[InlineData("fall", 5, "bricks 20 | upgrades 0 | game over | play again", "again")]
+	public void EndScreensReloadTheLevel(string line, int frames, string shown, string button) {
+		Assert.EndsWith(shown, Play(line, frames));
 		Assert.Equal(.25f, Time.timeScale);
-		Program.Step("next");
+		Program.Step(button);
 		Assert.Equal(Start, Play("", 2));
 		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void FallingBallCostsALife() {
+		Program.Step("hit");
+		Assert.StartsWith("Lives: 2 | score 0 | paddle none | balls 0 launched 0 | bricks 19", Program.Step("fall"));
+		Assert.StartsWith("Lives: 2 | score 0 | paddle 0 wide 4 | balls 1 launched 0 | bricks 19", Program.Step(""));
 	}
 
 	[Fact]
@@ -61,6 +70,8 @@ public class GameTests {
 		var upgrade = Instantiate(GM.instance.upgrades[0], new Vector3(), Quaternion.identity);
 		Program.Step("");
 		Assert.Equal(-.1f, upgrade.transform.position.y);
+		FindObjectOfType<DeadZone>().gameObject.SendMessage("OnTriggerEnter", upgrade.GetComponent<Collider>());
+		Assert.Equal(3, GM.instance.lives);
 		Program.Step("catch");
 		Assert.Equal(4, GM.instance.lives);
 	}
