@@ -70,7 +70,6 @@ public class Program {
 		if (line == "again" && gm.playAgain.active) gm.playAgainF();
 		if (line == "next" && gm.nextLevel.active) gm.nextLevelF();
 		Frame(.5f);
-		gm = FindObjectOfType<GM>();
 		paddle = FindObjectOfType<Paddle>();
 		var balls = FindObjectsOfType<Ball>();
 		var s = $"{gm.livesText.text} | score {gm.score.text} | paddle " + (paddle == null ? "none" : $"{paddle.transform.position.x} wide {paddle.transform.localScale.x}")

@@ -2,7 +2,7 @@
 #pragma warning disable CS0660, CS0661
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
+using static System.Reflection.BindingFlags;
 
 namespace UnityEngine {
 	public struct Vector3 {
@@ -29,7 +29,7 @@ namespace UnityEngine {
 
 	public static class Time { public static float timeScale = 1f, time; }
 
-	// The host sets the current frame's input; Object.Frame clears it.
+	// Set by the host for one frame.
 	public static class Input {
 		public static Dictionary<string, float> axes = new();
 		public static HashSet<string> down = new();
@@ -99,7 +99,7 @@ namespace UnityEngine {
 		}
 	}
 
-	// One made with new is a prefab, outside the scene; Instantiate puts a copy into it.
+	// Made with new: a prefab, outside the scene.
 	public class GameObject : Object {
 		public string tag = "";
 		public bool active = true;
@@ -126,7 +126,7 @@ namespace UnityEngine {
 		Transform p;
 		public Transform parent {
 			get => p;
-			set { p?.kids.Remove(this); p = value; p?.kids.Add(this); }
+			set { p = value; p?.kids.Add(this); }
 		}
 		public void Translate(float x, float y, float z) => position += new Vector3(x, y, z);
 	}
@@ -142,7 +142,7 @@ namespace UnityEngine {
 		internal static List<(float time, MonoBehaviour script, string name)> calls = new();
 		public void Invoke(string name, float delay) => calls.Add((Time.time + delay, this, name));
 		internal void Call(string name, object value) {
-			var m = GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			var m = GetType().GetMethod(name, Instance | Public | NonPublic);
 			m?.Invoke(this, m.GetParameters().Length > 0 ? new[] { value } : null);
 		}
 	}
