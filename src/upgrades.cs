@@ -17,14 +17,14 @@ public class upgrades : MonoBehaviour {
 			GameObject.FindObjectOfType<GM>().lives++;
 			}
 			if(typeUpgrade == 1){ //extra ball
-			Instantiate(GameObject.FindObjectOfType<GM>().Ball, transform.position + Vector3.up * -7f, Quaternion.identity);
+			Instantiate(GameObject.FindObjectOfType<GM>().Ball, GameObject.FindObjectOfType<GM>().transform.position + Vector3.up * -7f, Quaternion.identity);
 			}
 			if(typeUpgrade == 2){ //bigger paddle
-			GameObject.FindObjectOfType<GM>().paddle.transform.localScale += new Vector3(6f,1f,1f);
+			other.transform.localScale = new Vector3(6f,1f,1f);
 			Debug.Log("bigger");
 			}
 			if(typeUpgrade == 3){ // smaller paddle
-			GameObject.FindObjectOfType<GM>().paddle.transform.localScale += new Vector3(2f,1f,1f);
+			other.transform.localScale = new Vector3(2f,1f,1f);
 			Debug.Log("smaller");
 			}	
 		}

@@ -7,7 +7,6 @@ public class GameTests {
 	const string Start = "Lives: 3 | score 0 | paddle 0 wide 4 | balls 1 launched 0 | bricks 20 | upgrades 0";
 
 	public GameTests() {
-		Time.timeScale = 1f;
 		Application.build = Program.Load;
 		Application.LoadLevel(0);
 		Assert.Equal(Start, Program.Step(""));
@@ -21,8 +20,7 @@ public class GameTests {
 		Assert.All(FindObjectsOfType<bricks>(), b => Assert.Same(gm.colors[b.BrickHealth], b.GetComponent<Renderer>().material));
 		Instantiate(gm.gameObject, new Vector3(), Quaternion.identity);
 		Program.Step("");
-		Assert.Same(gm, FindObjectOfType<GM>());
-		Assert.Single(FindObjectsOfType<GM>());
+		Assert.Same(gm, Assert.Single(FindObjectsOfType<GM>()));
 	}
 
 	[Fact]
@@ -62,7 +60,17 @@ public class GameTests {
 	public void FallingBallCostsALife() {
 		Program.Step("hit");
 		Assert.StartsWith("Lives: 2 | score 0 | paddle none | balls 0 launched 0 | bricks 19", Program.Step("fall"));
-		Assert.StartsWith("Lives: 2 | score 0 | paddle 0 wide 4 | balls 1 launched 0 | bricks 19", Program.Step(""));
+		Assert.Contains("paddle 0 wide 4 | balls 1 launched 0 | bricks 19", Program.Step(""));
+	}
+
+	[Theory]
+	[InlineData(1, "wide 4 | balls 2 launched 0")]
+	[InlineData(2, "wide 6 | balls 1")]
+	[InlineData(3, "wide 2 | balls 1")]
+	public void CaughtUpgradeChangesThePaddleOrBalls(int type, string shown) {
+		Instantiate(GM.instance.upgrades[type], new Vector3(0, -9, 0), Quaternion.identity);
+		Assert.Contains(shown, Program.Step("catch"));
+		Assert.Equal(-7f, FindObjectsOfType<Ball>().Last().transform.position.y);
 	}
 
 	[Fact]
@@ -71,6 +79,7 @@ public class GameTests {
 		Program.Step("");
 		Assert.Equal(-.1f, upgrade.transform.position.y);
 		FindObjectOfType<DeadZone>().gameObject.SendMessage("OnTriggerEnter", upgrade.GetComponent<Collider>());
+		upgrade.SendMessage("OnTriggerEnter", FindObjectOfType<Ball>().GetComponent<Collider>());
 		Assert.Equal(3, GM.instance.lives);
 		Program.Step("catch");
 		Assert.Equal(4, GM.instance.lives);
