@@ -39,7 +39,6 @@ namespace UnityEngine {
 
 	public static class Application {
 		public static int loadedLevel;
-		// The host's level builder.
 		public static System.Action<int> build;
 		public static void LoadLevel(int level) {
 			foreach (var g in Object.scene) Object.Destroy(g);
@@ -58,7 +57,7 @@ namespace UnityEngine {
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) => Copy(original, position + original.transform.position * -1f);
 
 		static GameObject Copy(GameObject g, Vector3 shift) {
-			var c = new GameObject { tag = g.tag, active = g.active };
+			var c = new GameObject { tag = g.tag };
 			c.transform.position = g.transform.position + shift;
 			c.transform.localScale = g.transform.localScale;
 			foreach (var m in g.comps) {
@@ -123,11 +122,7 @@ namespace UnityEngine {
 		public GameObject gameObject;
 		public Vector3 position, localScale = new(1, 1, 1);
 		internal List<Transform> kids = new();
-		Transform p;
-		public Transform parent {
-			get => p;
-			set { p = value; p?.kids.Add(this); }
-		}
+		public Transform parent { set => value?.kids.Add(this); }
 		public void Translate(float x, float y, float z) => position += new Vector3(x, y, z);
 	}
 
