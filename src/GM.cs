@@ -111,7 +111,7 @@ public class GM : MonoBehaviour {
 		score.text = scoreNum.ToString();
 		Destroy(clonePaddle);
 		// Invoke uses scaled time, so at timeScale 0.25 a 1 second delay takes 4 real seconds.
-		Invoke("Setup", resetDelay);
+		if (lives > 0) Invoke("Setup", resetDelay);
         CheckGameOver();
     }
 

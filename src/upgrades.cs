@@ -15,6 +15,7 @@ public class upgrades : MonoBehaviour {
 		if(other.gameObject.CompareTag("Player")){
 			if(typeUpgrade == 0){ //more lives
 			GameObject.FindObjectOfType<GM>().lives++;
+			GM.instance.livesText.text = "Lives: " + GM.instance.lives;
 			}
 			if(typeUpgrade == 1){ //extra ball
 			Instantiate(GameObject.FindObjectOfType<GM>().Ball, GameObject.FindObjectOfType<GM>().transform.position + Vector3.up * -7f, Quaternion.identity);

@@ -47,7 +47,7 @@ public class GameTests {
 
 	[Theory]
 	[InlineData("hit", 39, " | you won | Score: 20 | next level", "next")]
-	[InlineData("fall", 5, "bricks 20 | upgrades 0 | game over | play again", "again")]
+	[InlineData("fall", 12, "balls 0 launched 0 | bricks 20 | upgrades 0 | game over | play again", "again")]
 	public void EndScreensReloadTheLevel(string line, int frames, string shown, string button) {
 		Assert.EndsWith(shown, Play(line, frames));
 		Assert.Equal(.25f, Time.timeScale);
@@ -81,7 +81,6 @@ public class GameTests {
 		FindObjectOfType<DeadZone>().gameObject.SendMessage("OnTriggerEnter", upgrade.GetComponent<Collider>());
 		upgrade.SendMessage("OnTriggerEnter", FindObjectOfType<Ball>().GetComponent<Collider>());
 		Assert.Equal(3, GM.instance.lives);
-		Program.Step("catch");
-		Assert.Equal(4, GM.instance.lives);
+		Assert.StartsWith("Lives: 4 ", Program.Step("catch"));
 	}
 }
