@@ -14,7 +14,7 @@ public class bricks : MonoBehaviour {
             GM.instance.DestroyBrick();
 			
 				// Integer Range(0, 8) gives 0 to 7; only 0 to 3 drop an upgrade, half the time.
-				int upgradeMaxAmount = (int)Mathf.Floor(Random.Range(0, 8));
+				int upgradeMaxAmount = Random.Range(0, 8);
 				
 				
 				// Destroy waits until frame end, so transform.position below is still valid.

@@ -17,7 +17,6 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static float Clamp(float v, float min, float max) => System.Math.Clamp(v, min, max);
-		public static float Floor(float f) => System.MathF.Floor(f);
 	}
 
 	public static class Random {
