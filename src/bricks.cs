@@ -14,13 +14,13 @@ public class bricks : MonoBehaviour {
             GM.instance.DestroyBrick();
 			
 				// Integer Range(0, 8) gives 0 to 7; only 0 to 3 drop an upgrade, half the time.
-				int upgradeMaxAmount = Random.Range(0, 8);
+				int upgradeIndex = Random.Range(0, 8);
 				
 				
 				// Destroy waits until frame end, so transform.position below is still valid.
 				Destroy(gameObject);
-				if (upgradeMaxAmount < 4) {
-					Instantiate(GameManager.upgrades[upgradeMaxAmount], transform.position, Quaternion.identity);
+				if (upgradeIndex < 4) {
+					Instantiate(GameManager.upgrades[upgradeIndex], transform.position, Quaternion.identity);
 				}
 			
 			
