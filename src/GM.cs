@@ -45,7 +45,7 @@ public class GM : MonoBehaviour {
 
     public void Setup() {
 		// The clone is kept so LoseLife can place particles at it and destroy it.
-		clonePaddle = Instantiate(paddle, transform.position, Quaternion.identity) as GameObject;
+		clonePaddle = Instantiate(paddle, transform.position, Quaternion.identity);
 		Instantiate(Ball, transform.position + Vector3.up * -7f, Quaternion.identity);
 		Debug.Log ("Its Working steup");
 		
@@ -82,7 +82,7 @@ public class GM : MonoBehaviour {
 		}
 		if(!won){
 			afterLevelScore = afterLevelScore.GetComponent<Text>();
-			afterLevelScore.text = string.Empty.ToString();
+			afterLevelScore.text = string.Empty;
 			nextLevel.active = false;
 
 		}
