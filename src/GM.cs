@@ -76,12 +76,10 @@ public class GM : MonoBehaviour {
 	/// </summary>
 	void checkifWon(){
 		if(won){
-			afterLevelScore = afterLevelScore.GetComponent<Text>();
 			afterLevelScore.text = "Score: " + scoreNum.ToString();
 			nextLevel.active = true;
 		}
 		if(!won){
-			afterLevelScore = afterLevelScore.GetComponent<Text>();
 			afterLevelScore.text = string.Empty;
 			nextLevel.active = false;
 
@@ -107,7 +105,6 @@ public class GM : MonoBehaviour {
 		// Spawned before the clone is destroyed, since it reads the clone's position.
 		Instantiate(deathParticles, clonePaddle.transform.position, Quaternion.identity);
 		scoreNum = 0;
-		score = score.GetComponent<Text>();
 		score.text = scoreNum.ToString();
 		Destroy(clonePaddle);
 		// Invoke uses scaled time, so at timeScale 0.25 a 1 second delay takes 4 real seconds.
@@ -120,7 +117,6 @@ public class GM : MonoBehaviour {
 		scoreNum++;
 		// Runs before the text update, so the win screen already holds the new score.
 		CheckGameOver();
-		score = score.GetComponent<Text>();
 		score.text = scoreNum.ToString();
     }
 
